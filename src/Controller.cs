@@ -434,8 +434,7 @@ public class Controller {
 
     /// <summary>
     /// Keys are compared after ToUpperInvariant, because GetJostickNamesFiltered upper-cases every
-    /// device name. A key added without upper-casing can never match. The second F710 entry is
-    /// stored as written, not upper-cased.
+    /// device name. A key added without upper-casing can never match.
     /// </summary>
     private static readonly Dictionary<string, IControlScheme> _controlSchemes;
     private string[] _joystickNames = new string[0];
@@ -452,7 +451,7 @@ public class Controller {
             { "True PS4 Controller".ToUpperInvariant(), new SchemePS4True()},
 
             { "Controller (Wireless Gamepad F710)".ToUpperInvariant(), new SchemeLogitechF710()},
-            { "Wireless Gamepad F710 (Controller)", new SchemeLogitechF710()},
+            { "Wireless Gamepad F710 (Controller)".ToUpperInvariant(), new SchemeLogitechF710()},
             { "Logitech Cordless RumblePad 2".ToUpperInvariant(), new SchemeLogitechRumble()},
         };
     }
@@ -990,6 +989,10 @@ public class Controller {
             gpoweragain = _vibrationFalloffCounter / _vibrationFalloffDuration;
             _vibrationFalloffCounter -= Time.deltaTime;
         }
+        else
+        {
+            SetVibrateToZero();
+        }
     }
 
     public void Vibrate(float duration, float falloffDuration, int big, int small) {
@@ -998,11 +1001,12 @@ public class Controller {
         }
 
         // Overlapping requests merge by keeping the largest of each value, so a weak request never
-        // cuts a stronger one short. These values only grow until SetVibrateToZero.
+        // cuts a stronger one short. These values only grow until SetVibrateToZero, once the
+        // falloff has run out.
         _vibrationDuration = Mathf.Max(_vibrationDuration, duration);
-        // The falloff duration is raised from the duration argument, and the falloff counter
+        // The falloff duration is raised to the falloffDuration argument, and the falloff counter
         // restarts at its full value.
-        _vibrationFalloffDuration = Mathf.Max(_vibrationFalloffDuration, duration);
+        _vibrationFalloffDuration = Mathf.Max(_vibrationFalloffDuration, falloffDuration);
         _vibrationFalloffCounter = _vibrationFalloffDuration;
         _vibrationBigMotor = Mathf.Max(_vibrationBigMotor, big);
         _vibrationSmallMotor = Mathf.Max(_vibrationSmallMotor, small);
@@ -1031,7 +1035,7 @@ public class Controller {
         }
 
         _vibrationDuration = Mathf.Max(_vibrationDuration, duration);
-        _vibrationFalloffDuration = Mathf.Max(_vibrationFalloffDuration, duration);
+        _vibrationFalloffDuration = Mathf.Max(_vibrationFalloffDuration, falloffDuration);
         _vibrationFalloffCounter = _vibrationFalloffDuration;
 
         _vibrationBigMotor = Mathf.Max(_vibrationBigMotor, VibrationPresetBig[(int)preset]);
@@ -1042,6 +1046,7 @@ public class Controller {
         if (!VibrationEnabled) {
             return;
         }
+        Vibrate(0.1f, 0.1f, preset);
     }
 
     internal bool AnyInput() {

@@ -234,7 +234,7 @@ public class CrewLock : MonoBehaviour, IPlayerTrigger
 				new CutSceneOps.Wait( 0.417f ),
 				new CutSceneOps.Translate( _spawnedItem, ChestDisplayLocator.transform.position, 1f, Tween.EaseOutCirc, /*fixRotation*/ true ),
 				new CutSceneOps.Wait( 1f ),
-				new CutSceneOps.MoveInstant( this.gameObject, ActorController.ResetPosition ), // hides the locked chest
+				new CutSceneOps.MoveInstant( this.gameObject, AITracker.ResetPosition ), // hides the locked chest
 				new CutSceneOps.ParticleEffect( eParticleEffect.Appear, this.gameObject.transform.position ),
 				new CutSceneOps.Translate( _spawnedItem, ChestSpawnLocator.transform.position, 1f, Tween.EaseInCirc, /*fixRotation*/ true ),
 				new CutSceneOps.ActivateComponent( itemComponent, true ),

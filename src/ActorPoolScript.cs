@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ActorPoolScript : MonoBehaviour
+{
+    /// <summary>The crew member that MainScript.CreateCrew copies.</summary>
+    public GameObject PrefabMaster;
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class IslandChooseSettings
+{
+    public eIslandHardness DefaultHardness = eIslandHardness.Medium;
+}

@@ -1,0 +1,5 @@
+public enum PlayControls
+{
+    Paused,
+    Playing
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class SaveData
+{
+    public PlayerSaveData Player;
+    public IslandDescription Island;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SecondaryItem : MonoBehaviour
+{
+    public eItemType ItemType;
+}

@@ -1,0 +1,4 @@
+public class StateMenuVault
+{
+    public bool WasOpenedFromStartScreen;
+}

@@ -1,0 +1,6 @@
+public class StateMessageBox
+{
+    public StateMessageBox(MainScript main)
+    {
+    }
+}

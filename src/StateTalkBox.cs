@@ -1,0 +1,6 @@
+public class StateTalkBox
+{
+    public StateTalkBox(MainScript main)
+    {
+    }
+}

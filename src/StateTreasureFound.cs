@@ -1,0 +1,4 @@
+public class StateTreasureFound
+{
+    public const string Id = "treasure_found";
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Flags]
+public enum eActorFlag
+{
+    Player = 1,
+    Crew = 2,
+    Critter = 4
+}

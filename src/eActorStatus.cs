@@ -1,0 +1,6 @@
+public enum eActorStatus
+{
+    Awake,
+    Jump,
+    OpeningCrewLock
+}

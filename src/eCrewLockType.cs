@@ -1,0 +1,9 @@
+/// <summary>
+/// The order is the index into CrewLock's tip arrays.
+/// </summary>
+public enum eCrewLockType
+{
+    Hammer,
+    Chest,
+    Bridge
+}

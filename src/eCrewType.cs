@@ -1,0 +1,19 @@
+public enum eCrewType
+{
+    Bruce_v1,
+    Bruce_v2,
+    Castaway_v1,
+    Castaway_v2,
+    Skipper_v1,
+    Skipper_v2,
+    Rake_v1,
+    Rake_v2,
+    Goon_v1,
+    Goon_v2,
+    Explorer_v1,
+    Explorer_v2,
+    Pilot_v1,
+    Pilot_v2,
+    Detective_v1,
+    Detective_v2
+}

@@ -1,0 +1,6 @@
+public enum eIslandHardness
+{
+    Easy,
+    Medium,
+    Hard
+}

@@ -1,0 +1,6 @@
+public enum eItemType
+{
+    HealPlayer,
+    Lockpick,
+    TeleportToBoat
+}

@@ -1,0 +1,5 @@
+public enum eNodeResult
+{
+    Success,
+    Fail
+}

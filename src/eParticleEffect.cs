@@ -1,0 +1,7 @@
+/// <summary>
+/// The index into ParticleEffectManager's prefabs.
+/// </summary>
+public enum eParticleEffect
+{
+    Appear
+}

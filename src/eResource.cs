@@ -1,0 +1,5 @@
+public enum eResource
+{
+    Coin,
+    Gem
+}

@@ -1,0 +1,16 @@
+public enum eStartUp
+{
+    Full,
+    IslandChoose,
+    SkipToFirstIsland,
+    SkipToFirstIslandSnow,
+    SkipToFirstIslandDesert,
+    SkipToFirstIslandSwamp,
+    SkipToFirstIslandAtlantis,
+    SkipToJungleBoss,
+    SkipToSwampBoss,
+    SkipToDesertBoss,
+    SkipToSnowBoss,
+    SkipToAtlantisBoss,
+    CombatTest
+}

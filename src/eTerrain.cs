@@ -1,0 +1,5 @@
+public enum eTerrain
+{
+    Sea,
+    Land
+}

@@ -1,0 +1,6 @@
+public enum eTrophy
+{
+    BuildBridge,
+    PickChest,
+    DigHole
+}

@@ -1,0 +1,6 @@
+public enum eXPSize
+{
+    Small,
+    Medium,
+    Large
+}

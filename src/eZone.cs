@@ -1,0 +1,9 @@
+public enum eZone
+{
+    Jungle,
+    Swamp,
+    Desert,
+    Snow,
+    Atlantis,
+    Tutorial
+}

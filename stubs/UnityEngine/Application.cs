@@ -1,0 +1,40 @@
+// Stand-in for UnityEngine.Application, Screen, Resolution and Cursor. The persistent data folder
+// is a setting of the host; LoadLevel has the host build the scene again.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+
+        public static bool runInBackground;
+
+        public static bool isPlaying { get { return true; } }
+
+        public static bool isFocused { get { return true; } }
+
+        public static void LoadLevel(int index)
+        {
+            EngineHost.RequestLoad();
+        }
+    }
+
+    public struct Resolution
+    {
+        public int width;
+        public int height;
+        public int refreshRate;
+    }
+
+    public static class Screen
+    {
+        public static Resolution currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+    }
+
+    public static class Cursor
+    {
+        public static bool visible = true;
+    }
+}

@@ -9,7 +9,7 @@ public static class ResolutionResolver
     /// <summary>Outline width in pixels at a height of 1080.</summary>
     public const float OutlineWidth = 1.5f;
 
-    public static readonly int OutlineWidthId = Shader.PropertyToID("_OutlineWidth");
+    private static readonly int OutlineWidthId = Shader.PropertyToID("_OutlineWidth");
 
     public static ESResolution DesktopRes { get; set; }
 

@@ -21,11 +21,6 @@ public class StateMap : IState
         get { return "map"; }
     }
 
-    public IEnumerable<dfSprite> Icons
-    {
-        get { return _icons; }
-    }
-
     public void OnPush()
     {
         _screen.MapState = this;

@@ -15,11 +15,6 @@ public class TrophyManager
         _toAnnounce = new Queue<eTrophy>();
     }
 
-    public bool IsAwarded(eTrophy trophy)
-    {
-        return _awarded.Contains(trophy);
-    }
-
     public void Award(eTrophy trophy)
     {
         if (_awarded.Add(trophy))

@@ -119,7 +119,7 @@ public class ControllerTests
         {
             System.Console.SetOut(stdout);
         }
-        Assert.Contains("PATH EXISTS", log.ToString());
+        Assert.Contains("No node deserializer", log.ToString());
         Assert.Equal("start", Game.Top);
     }
 

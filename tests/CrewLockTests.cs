@@ -48,7 +48,7 @@ public class CrewLockTests
         SecondaryItem item = Object.FindObjectsOfType<SecondaryItem>().Single();
         Assert.Same(main.Island.transform, item.transform.parent);
         Assert.Equal(spot + Vector3.up, item.transform.position);
-        Assert.True(MainScript.TrophyManager.IsAwarded(eTrophy.DigHole));
+        Assert.Equal("DigHole", main.Menus.BonusMessage.Label.Text);
         Assert.Equal(spot, main.ParticleEffectManager.transform.GetChild(0).position);
         Assert.True(main.ParticleEffectManager.GetComponentInChildren<ParticleSystem>().isPlaying);
     }
@@ -78,7 +78,7 @@ public class CrewLockTests
         Assert.Equal(spawn, item.transform.position);
         Assert.True(item.enabled);
         Assert.False(chest);
-        Assert.True(MainScript.TrophyManager.IsAwarded(eTrophy.PickChest));
+        Assert.Equal("PickChest", main.Menus.BonusMessage.Label.Text);
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class CrewLockTests
         Assert.False(bridge.Door1Collision);
         Assert.False(bridge.Door2Collision);
         Assert.False(bridge.ShowOnMap);
-        Assert.True(MainScript.TrophyManager.IsAwarded(eTrophy.BuildBridge));
+        Assert.Equal("BuildBridge", main.Menus.BonusMessage.Label.Text);
     }
 
     [Fact]

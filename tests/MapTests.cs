@@ -13,7 +13,7 @@ public class MapTests
         Assert.Equal("map", Game.Top);
         Assert.True(screen.Control.IsVisible);
 
-        dfSprite[] icons = screen.MapState.Icons.ToArray();
+        dfSprite[] icons = screen.MapParent.GetComponentsInChildren<dfSprite>();
         Assert.Equal(main.MapGenerator.Map.Count, icons.Length);
         float minX = icons.Min(i => i.RelativePosition.x), maxX = icons.Max(i => i.RelativePosition.x);
         float minY = icons.Min(i => i.RelativePosition.y), maxY = icons.Max(i => i.RelativePosition.y);

@@ -52,8 +52,6 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             Time.unscaledDeltaTime = dt;
-            Time.time += Time.deltaTime;
-            Time.frameCount++;
 
             List<Behaviour> live = SceneObjects().SelectMany(g => g.components).OfType<Behaviour>().ToList();
             foreach (Behaviour b in live.Where(b => !b.started && Runs(b)).ToList())
@@ -112,11 +110,6 @@ namespace UnityEngine
             if (!c.done) { _coroutines.Add(c); }
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            _coroutines.RemoveAll(c => c.owner == owner);
-        }
-
         internal static void QueueDestroy(Object obj)
         {
             if (!obj.destroyPending)
@@ -132,7 +125,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the script's own method of that name, if it has one.</summary>
-        public static void Send(Component c, string method, params object[] args)
+        private static void Send(Component c, string method, params object[] args)
         {
             if (!_messages.TryGetValue((c.GetType(), method), out MethodInfo m))
             {

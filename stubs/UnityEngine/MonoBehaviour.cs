@@ -13,11 +13,6 @@ namespace UnityEngine
             EngineHost.StartCoroutine(c);
             return c;
         }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this);
-        }
     }
 
     public sealed class Coroutine
@@ -25,7 +20,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal Coroutine waitFor;
-        internal float waitSeconds;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -36,7 +30,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs until the next yield that waits: null or a number wait a frame, a Coroutine waits
-        /// until it ends, an IEnumerator runs nested, WaitForSeconds waits that long.
+        /// until it ends, an IEnumerator runs nested.
         /// </summary>
         internal void Step()
         {
@@ -46,11 +40,6 @@ namespace UnityEngine
                 {
                     if (!waitFor.done) { return; }
                     waitFor = null;
-                }
-                if (waitSeconds > 0f)
-                {
-                    waitSeconds -= Time.deltaTime;
-                    if (waitSeconds > 0f) { return; }
                 }
                 IEnumerator top = stack.Peek();
                 if (!top.MoveNext())
@@ -62,19 +51,8 @@ namespace UnityEngine
                 object yielded = top.Current;
                 if (yielded is Coroutine co) { waitFor = co; }
                 else if (yielded is IEnumerator nested) { stack.Push(nested); }
-                else if (yielded is WaitForSeconds w) { waitSeconds = w.seconds; return; }
                 else { return; }
             }
-        }
-    }
-
-    public sealed class WaitForSeconds
-    {
-        internal readonly float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
         }
     }
 }

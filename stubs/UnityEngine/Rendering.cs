@@ -47,11 +47,6 @@ namespace UnityEngine
         {
             _globals[nameID] = value;
         }
-
-        public static float GetGlobalFloat(int nameID)
-        {
-            return _globals.TryGetValue(nameID, out float v) ? v : 0f;
-        }
     }
 
     public static class QualitySettings

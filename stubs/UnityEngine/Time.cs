@@ -11,9 +11,5 @@ namespace UnityEngine
         {
             get { return unscaledDeltaTime * timeScale; }
         }
-
-        public static float time { get; internal set; }
-
-        public static int frameCount { get; internal set; }
     }
 }

@@ -25,12 +25,11 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-        public int refreshRate;
     }
 
     public static class Screen
     {
-        public static Resolution currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+        public static Resolution currentResolution = new Resolution { width = 1920, height = 1080 };
     }
 
     public static class Cursor

@@ -60,10 +60,5 @@ namespace UnityEngine
             get { return _enabled; }
             set { _enabled = value; }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return _enabled && gameObject.activeInHierarchy; }
-        }
     }
 }

@@ -41,6 +41,12 @@ public class NewGameTests
         Assert.Equal(main.ButtonLabelDefault, options[1].Label.Color);
         Game.Press("LeftArrow");
         Assert.Equal(eIslandHardness.Easy, main.Menus.ScreenChooseIsland.HardnessPanel.Hardness);
+
+        options[2].SetState(false, false);
+        Assert.True(options[2].ButtonDisabledSprite.IsVisible && !options[2].ButtonSprite.IsVisible);
+        Assert.Equal(main.ButtonLabelDisabled, options[2].Label.Color);
+        options[2].SetState(false, true);
+        Assert.Equal(main.ButtonLabelFocus, options[2].Label.Color);
     }
 
     [Theory]

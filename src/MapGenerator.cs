@@ -1130,7 +1130,6 @@ public class MapGenerator : MonoBehaviour
     {
         List<Vector2> visitedNodes = new List<Vector2>();
         visitedNodes.Add(axialA);
-        visitedNodes.Add(axialB);
 
         // Vector2.zero is taken as the dock in both overloads.
         if (axialA == Vector2.zero) return true;
@@ -1143,8 +1142,8 @@ public class MapGenerator : MonoBehaviour
             // A neighbour is followed only when it is a mapped room with a link.
             if (nei != axialB && nei == Vector2.zero) return true;
 
-            // axialB is never entered: it starts out in the visited list, which the recursive
-            // overload checks.
+            // axialB is never entered from A. The recursive overload does not check axialB, so it
+            // can still be reached deeper in the search.
             if (nei == axialB || !_generatorEngine.Map.ContainsKey(nei) || !_generatorEngine.ContainsLink(axialA,nei)) continue;
             
             if (IsPathToDock(nei, visitedNodes)) return true;

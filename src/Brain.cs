@@ -32,8 +32,9 @@ public class Brain : MonoBehaviour, IPlayerTrigger
 
     public void Update()
     {
+        // A crew member sent to a lock stays awake until he has opened it.
         Vector3 view = Camera.main.WorldToViewportPoint(transform.position);
-        if (view.x >= 0f && view.x <= 1f && view.y >= 0f && view.y <= 1f)
+        if (Tracker.Status == eActorStatus.OpeningCrewLock || (view.x >= 0f && view.x <= 1f && view.y >= 0f && view.y <= 1f))
         {
             Optimise.TimeSpentOffScreen = 0f;
             Optimise.InSleepMode = false;

@@ -24,6 +24,8 @@ public class BreakCrewLock : BehaviourNode
             return eNodeResult.Fail;
         }
 
+        CrewLock.BeingOpened = true;
+
         if (_brain.transform.position != ApproachTarget)
         {
             _brain.ActorController.Destination = ApproachTarget;

@@ -86,12 +86,11 @@ public class GeneratorEngine
 
     /// <summary>
     /// Grows the land from the origin, a room a frame, each new room linked to one room beside
-    /// it, so that every room can be reached from the dock.
+    /// it (the origin, when it is one), so that every room can be reached from the dock.
     /// </summary>
     public IEnumerator GenerateLandMassCR(MapGenerator generator, int landAmount)
     {
         CreateNewLand(Vector2.zero, null, UnityEngine.Random.Range(0, 6));
-        EmbarkLink = new BeachLink(ForcedDockPos, Vector2.zero);
         Links.Add(new Tuple<Vector2, Vector2>(Vector2.zero, ForcedDockPos));
 
         while (Map.Count < landAmount)
@@ -100,6 +99,8 @@ public class GeneratorEngine
             Vector2 slot = open[UnityEngine.Random.Range(0, open.Count)];
             List<Vector2> parents = MapGenerator.NeighourOffsets.Select(o => slot + o).Where(Map.ContainsKey).ToList();
             Vector2 parent = parents[UnityEngine.Random.Range(0, parents.Count)];
+            // A room beside the origin is linked to it, as IsPathToDock takes it to reach the dock.
+            if (parents.Contains(Vector2.zero)) { parent = Vector2.zero; }
 
             CreateNewLand(slot, null, UnityEngine.Random.Range(0, 6));
             Links.Add(new Tuple<Vector2, Vector2>(parent, slot));

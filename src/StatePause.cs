@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The pause menu: its options resume the game or quit to the start.
 /// </summary>
@@ -35,7 +37,7 @@ public class StatePause : IState
     {
         MainScript main = MainScript.Main;
         Controller controller = main.Controller;
-        controller.Update();
+        controller.Update(Time.unscaledDeltaTime);
 
         int count = _screen.PauseOptions.Length;
         if (controller.MenuUp)

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The debug warp screen: the zone picked is generated at once.
 /// </summary>
@@ -37,7 +39,7 @@ public class StateWarp : IState
 
     public void Update()
     {
-        _controller.Update();
+        _controller.Update(Time.unscaledDeltaTime);
 
         int count = _screen.Options.Length;
         if (_controller.MenuUp)

@@ -37,11 +37,15 @@ public class CrewLockTests
         CrewLock crewLock = PlaceLock(main, eCrewLockType.Hammer);
         Vector3 spot = crewLock.transform.position;
         Assert.Equal("Dig", main.Menus.Navbar.AcceptLabel.Text);
+        // Sent while asleep one room away, he wakes and walks there.
+        digger.transform.position += new Vector3(76f, 0f, 0f);
+        Game.Run("", 200);
+        Assert.True(digger.GetComponent<Brain>().Optimise.InSleepMode);
 
         Game.Press("E");
         Assert.Equal(eActorStatus.OpeningCrewLock, digger.GetComponent<AITracker>().Status);
         Assert.Null(main.TriggerSet.Chosen);
-        Game.Run("", 90);
+        Game.Run("", 1250);
 
         Assert.False(crewLock);
         Assert.Equal(ClearArea.Radius, Vector3.Distance(digger.transform.position, spot), 2);
@@ -104,6 +108,14 @@ public class CrewLockTests
         Assert.False(bridge.Door2Collision);
         Assert.False(bridge.ShowOnMap);
         Assert.Equal("BuildBridge", main.Menus.BonusMessage.Label.Text);
+
+        // Used again once built, it sends nobody.
+        main.PlayerObject.transform.position += new Vector3(10f, 0f, 0f);
+        Game.Run("");
+        main.PlayerObject.transform.position -= new Vector3(10f, 0f, 0f);
+        Game.Run("");
+        Game.Press("E");
+        Assert.Same(bridge, main.TriggerSet.Chosen);
     }
 
     [Fact]

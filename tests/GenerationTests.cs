@@ -5,7 +5,7 @@ using Xunit;
 
 public class GenerationTests
 {
-    private static HashSet<Vector2> ReachableFromDock(MapGenerator generator)
+    private static HashSet<Vector2> ReachableFromDock(MapGenerator generator, Vector2? blocked = null)
     {
         HashSet<Vector2> seen = new HashSet<Vector2> { Vector2.zero };
         Queue<Vector2> open = new Queue<Vector2>(seen);
@@ -14,7 +14,7 @@ public class GenerationTests
             Vector2 room = open.Dequeue();
             foreach (Vector2 n in MapGenerator.NeighourOffsets.Select(o => room + o))
             {
-                if (generator.Map.ContainsKey(n) && !seen.Contains(n) && generator.Links.Any(l => (l.Item1 == room && l.Item2 == n) || (l.Item1 == n && l.Item2 == room)))
+                if (n != blocked && generator.Map.ContainsKey(n) && !seen.Contains(n) && generator.Links.Any(l => (l.Item1 == room && l.Item2 == n) || (l.Item1 == n && l.Item2 == room)))
                 {
                     seen.Add(n);
                     open.Enqueue(n);
@@ -84,6 +84,10 @@ public class GenerationTests
     public void PathToDockAvoidsTheBlockedRoom()
     {
         MainScript main = Game.Boot();
+        // An island where rooms beside the origin were once linked to it through another room.
+        UnityEngine.Random.seed = 1;
+        main.Warp(eZone.Jungle);
+        Game.RunUntil("play");
         MapGenerator generator = main.MapGenerator;
         // A room two links away from the origin, and the room between.
         Vector2 far = generator.Map.Keys.First(k => !generator.Links.Any(l => l.Item1 == Vector2.zero && l.Item2 == k) && k != Vector2.zero
@@ -91,7 +95,11 @@ public class GenerationTests
         Vector2 between = generator.Links.First(l => l.Item2 == far).Item1;
 
         Assert.True(generator.IsPathToDock(far, new Vector2(99, 99)));
-        Assert.False(generator.IsPathToDock(far, between));
+        foreach (var link in generator.Links.Where(l => generator.Map.ContainsKey(l.Item2)))
+        {
+            Assert.Equal(ReachableFromDock(generator, link.Item1).Contains(link.Item2) && link.Item1 != Vector2.zero, generator.IsPathToDock(link.Item2, link.Item1));
+            Assert.Equal(ReachableFromDock(generator, link.Item2).Contains(link.Item1), generator.IsPathToDock(link.Item1, link.Item2));
+        }
         Assert.Equal(generator.Map[far].GetComponent<HexMetadata>(), generator.FindRoomForKey(far, between)[0]);
         Assert.DoesNotContain(generator.Map[between].GetComponent<HexMetadata>(), generator.FindRoomForKey(far, between));
     }

@@ -14,6 +14,8 @@ public class PauseTests
         Assert.Equal(0f, Time.timeScale);
         Assert.True(main.IsPaused);
 
+        // Held down for a third of a second: onto Quit, then repeated back onto Resume.
+        Game.Run("DownArrow", 20);
         Game.Press("Return");
         Assert.Equal("play", Game.Top);
         Assert.Equal(1f, Time.timeScale);

@@ -12,7 +12,9 @@ public class WarpTests
         Assert.Equal("warp", Game.Top);
         Assert.True(main.Menus.ScreenWarp.Control.IsVisible);
 
-        for (int i = 0; i < (int)eZone.Tutorial; i++) { Game.Press("DownArrow"); }
+        // Held down, over the pause's stopped time: a move, then one each 0.3 s, to the sixth zone.
+        Game.Run("DownArrow", 80);
+        Game.Run("");
         Assert.True(main.Menus.ScreenWarp.Options[(int)eZone.Tutorial].FocusSprite.IsVisible);
         Game.Press("Return");
         Game.RunUntil("play");

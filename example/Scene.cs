@@ -149,7 +149,9 @@ public static class Scene
         return crew;
     }
 
-    /// <summary>A crew lock of that type, as a room would hold one.</summary>
+    /// <summary>
+    /// A crew lock of that type, as a room would hold one.
+    /// </summary>
     public static GameObject CrewLockPrefab(eCrewLockType type)
     {
         GameObject go = Prefab(type + " Lock", typeof(BoxCollider), typeof(Animator));
@@ -189,7 +191,6 @@ public static class Scene
 
         menus.HUD = Ui<ScreenHUD>("HUD", root);
         menus.HUD.Control = Ui<dfPanel>("Control", menus.HUD.transform);
-        menus.HUD.HealthBar = Ui<dfSprite>("Health", menus.HUD.transform);
         DayNightUIScript dayNight = Ui<DayNightUIScript>("DayNight", menus.HUD.transform);
         dayNight.Night = Ui<dfRadialSprite>("Night", dayNight.transform);
         dayNight.Start = DayStart.Dawn;
@@ -324,7 +325,9 @@ public static class Scene
         return go;
     }
 
-    /// <summary>A prefab: an asset the game copies with Instantiate, never woken itself.</summary>
+    /// <summary>
+    /// A prefab: an asset the game copies with Instantiate, never woken itself.
+    /// </summary>
     public static GameObject Prefab(string name, params Type[] components)
     {
         GameObject go = EngineHost.NewPrefab(name);

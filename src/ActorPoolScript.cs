@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class ActorPoolScript : MonoBehaviour
 {
-    /// <summary>The crew member that MainScript.CreateCrew copies.</summary>
+    /// <summary>
+    /// The crew member that MainScript.CreateCrew copies.
+    /// </summary>
     public GameObject PrefabMaster;
 }

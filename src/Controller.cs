@@ -988,9 +988,7 @@ public class Controller {
             // 0.25 over a duration of 0.5 gives 0.5.
             gpoweragain = _vibrationFalloffCounter / _vibrationFalloffDuration;
             _vibrationFalloffCounter -= Time.deltaTime;
-        }
-        else
-        {
+        } else {
             SetVibrateToZero();
         }
     }

@@ -9,10 +9,14 @@ public class CrewStats : MonoBehaviour
     public eCrewType Archetype;
     public eCrewTrait[] Traits = new eCrewTrait[0];
 
-    /// <summary>One model a crew type, in eCrewType order.</summary>
+    /// <summary>
+    /// One model a crew type, in eCrewType order.
+    /// </summary>
     public GameObject[] Avatars = new GameObject[0];
 
-    /// <summary>Height of the revive halo above the head at a scale of 1.</summary>
+    /// <summary>
+    /// Height of the revive halo above the head at a scale of 1.
+    /// </summary>
     public float HaloHeight = 0.2f;
 
     public bool HasTrait(eCrewTrait trait)
@@ -20,7 +24,9 @@ public class CrewStats : MonoBehaviour
         return Array.IndexOf(Traits, trait) >= 0;
     }
 
-    /// <summary>Shows the model of the archetype and hides the others.</summary>
+    /// <summary>
+    /// Shows the model of the archetype and hides the others.
+    /// </summary>
     public void RefreshAvatar()
     {
         for (int i = 0; i < Avatars.Length; i++)

@@ -30,19 +30,25 @@ public class GeneratorEngine
 
     public Dictionary<Vector2, GameObject> Map { get; private set; }
 
-    /// <summary>Empty slots beside the land.</summary>
+    /// <summary>
+    /// Empty slots beside the land.
+    /// </summary>
     public List<Vector2> Perimeter { get; private set; }
 
     public List<Tuple<Vector2, Vector2>> Links { get; private set; }
 
-    /// <summary>The links that join rooms of two regions.</summary>
+    /// <summary>
+    /// The links that join rooms of two regions.
+    /// </summary>
     public List<Tuple<Vector2, Vector2>> RegionLinks { get; private set; }
 
     public List<IRegion> _regions;
 
     public BeachLink EmbarkLink { get; set; }
 
-    /// <summary>The slot kept free for the boat.</summary>
+    /// <summary>
+    /// The slot kept free for the boat.
+    /// </summary>
     public Vector2 ForcedDockPos { get; set; }
 
     public Vector3 AxialToWorldSpace(Vector2 axial)

@@ -14,11 +14,10 @@ public class HexMetadata : MonoBehaviour
     public GameObject[] TabletAndKeySpawnLocators = new GameObject[0];
     public GameObject[] TreasureSpawnLocators = new GameObject[0];
 
-    public bool Visited { get; private set; }
-
-    /// <summary>Runs each frame while the player is in this room.</summary>
+    /// <summary>
+    /// Runs each frame while the player is in this room.
+    /// </summary>
     public void ManualUpdate()
     {
-        Visited = true;
     }
 }

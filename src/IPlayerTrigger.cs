@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public interface IPlayerTrigger
 {
-    /// <summary>Localisation key of the prompt for Accept.</summary>
+    /// <summary>
+    /// Localisation key of the prompt for Accept.
+    /// </summary>
     string AcceptKey { get; }
 
     string TriangleKey { get; }
@@ -19,6 +21,8 @@ public interface IPlayerTrigger
 
     Vector3 TriggerPosition { get; }
 
-    /// <summary>Chosen before the nearer triggers that have none.</summary>
+    /// <summary>
+    /// Chosen before the nearer triggers that have none.
+    /// </summary>
     bool HasPriority { get; }
 }

@@ -21,7 +21,9 @@ public class Island : MonoBehaviour
         MapCache = new MapCache();
     }
 
-    /// <summary>Removes the rooms, caps and everything else on the island.</summary>
+    /// <summary>
+    /// Removes the rooms, caps and everything else on the island.
+    /// </summary>
     public void Clear()
     {
         MainScript.Main.MapGenerator.Clear();
@@ -34,7 +36,9 @@ public class Island : MonoBehaviour
         TutorialPlayerHasPickedUpTablet = false;
     }
 
-    /// <summary>The island as a room list, from which it can be generated again.</summary>
+    /// <summary>
+    /// The island as a room list, from which it can be generated again.
+    /// </summary>
     public IslandDescription Save()
     {
         MapGenerator generator = MainScript.Main.MapGenerator;

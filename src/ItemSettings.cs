@@ -3,7 +3,9 @@ using UnityEngine;
 
 public class ItemSettings : MonoBehaviour
 {
-    /// <summary>Any item type, each as likely.</summary>
+    /// <summary>
+    /// Any item type, each as likely.
+    /// </summary>
     public eItemType GetRandomItem()
     {
         Array items = Enum.GetValues(typeof(eItemType));

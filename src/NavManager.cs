@@ -9,7 +9,9 @@ public class NavManager : MonoBehaviour
 {
     private List<NavNode> _nodes = new List<NavNode>();
 
-    /// <summary>Collects the nodes of the scene and marks each with the room it lies in.</summary>
+    /// <summary>
+    /// Collects the nodes of the scene and marks each with the room it lies in.
+    /// </summary>
     public void AnnotateNodes()
     {
         _nodes = FindObjectsOfType<NavNode>().ToList();
@@ -19,7 +21,9 @@ public class NavManager : MonoBehaviour
         }
     }
 
-    /// <summary>The nearest node; a destination must lie in a room.</summary>
+    /// <summary>
+    /// The nearest node; a destination must lie in a room.
+    /// </summary>
     public NavNode FindNode(Vector3 position, bool asDestination)
     {
         return _nodes.Where(n => n && (!asDestination || n.Hex != null))

@@ -5,7 +5,9 @@ using UnityEngine;
 /// </summary>
 public class ParticleEffectManager : MonoBehaviour
 {
-    /// <summary>In eParticleEffect order.</summary>
+    /// <summary>
+    /// In eParticleEffect order.
+    /// </summary>
     public GameObject[] EffectPrefabs;
 
     private GameObject[] _effects;

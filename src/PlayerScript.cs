@@ -28,7 +28,9 @@ public class PlayerScript : MonoBehaviour
         BuffController = new BuffController(Crew);
     }
 
-    /// <summary>One slot, and one more for each leadership upgrade.</summary>
+    /// <summary>
+    /// One slot, and one more for each leadership upgrade.
+    /// </summary>
     public int CrewSlots
     {
         get { return BaseCrewSlots + _upgrades.Count(u => u != eUpgrade.Player_Machete); }
@@ -44,7 +46,9 @@ public class PlayerScript : MonoBehaviour
         Crew.Add(crew);
     }
 
-    /// <summary>Within a room's reach of the player.</summary>
+    /// <summary>
+    /// Within a room's reach of the player.
+    /// </summary>
     public bool ShouldRevealOnMap(Vector3 position)
     {
         return Vector3.Distance(position, transform.position) <= MainScript.Main.MapGenerator.HexSize;
@@ -60,7 +64,9 @@ public class PlayerScript : MonoBehaviour
         }
     }
 
-    /// <summary>Balances along the trigger until he leaves it.</summary>
+    /// <summary>
+    /// Balances along the trigger until he leaves it.
+    /// </summary>
     public void Balance(TriggerBalance trigger)
     {
         Balancing = trigger;
@@ -71,7 +77,9 @@ public class PlayerScript : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    /// <summary>Gathers the hired crew at the player, ready to board.</summary>
+    /// <summary>
+    /// Gathers the hired crew at the player, ready to board.
+    /// </summary>
     public void GetCrewReadyToMoveIsland()
     {
         foreach (CrewStats crew in Crew)

@@ -4,7 +4,6 @@ public class ScreenHUD : MonoBehaviour
 {
     public dfControl Control;
     public DayNightUIScript DayNightUI;
-    public dfSprite HealthBar;
 
     public float Opacity
     {
@@ -12,9 +11,8 @@ public class ScreenHUD : MonoBehaviour
         set { Control.Opacity = value; }
     }
 
-    /// <summary>Full health.</summary>
     public void SetDefaultStatusBars()
     {
-        HealthBar.FillAmount = 1f;
+        // The status bars are the HUD's art, which is left out.
     }
 }

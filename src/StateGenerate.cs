@@ -30,7 +30,9 @@ public class StateGenerate : IState
 
     public IslandDescription IslandDef { get; private set; }
 
-    /// <summary>Starts building the island: from its room list if it has one, else at random.</summary>
+    /// <summary>
+    /// Starts building the island: from its room list if it has one, else at random.
+    /// </summary>
     public void Init(IslandDescription islandDef)
     {
         IslandDef = islandDef;
@@ -42,7 +44,9 @@ public class StateGenerate : IState
         generator.StartCoroutine(islandDef.RoomList.Length > 0 ? generator.Generate(this, zone, islandDef) : generator.Generate(this, zone));
     }
 
-    /// <summary>Rooms for a random island of the chosen hardness.</summary>
+    /// <summary>
+    /// Rooms for a random island of the chosen hardness.
+    /// </summary>
     public int CalcLandAmount()
     {
         DifficultyModifier difficulty = _main.MapGenerator.GetDifficultyModifier(IslandDef.Hardness);

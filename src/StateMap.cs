@@ -31,7 +31,6 @@ public class StateMap : IState
             dfSprite icon = Object.Instantiate(_screen.PrefabMapIcon);
             icon.transform.SetParent(_screen.MapParent.transform, false);
             icon.RelativePosition = new Vector3(room.transform.position.x * scale, room.transform.position.z * scale, 0f);
-            icon.Opacity = room.GetComponent<HexMetadata>().Visited ? 1f : 0.5f;
             _icons.Add(icon);
         }
 

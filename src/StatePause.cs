@@ -26,7 +26,9 @@ public class StatePause : IState
         Focus(Resume);
     }
 
-    /// <summary>However the menu is left, the game runs again.</summary>
+    /// <summary>
+    /// However the menu is left, the game runs again.
+    /// </summary>
     public void OnPop()
     {
         _screen.TurnOff();

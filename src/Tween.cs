@@ -47,13 +47,17 @@ public class Tween
         return _elapsed >= TotalDuration;
     }
 
-    /// <summary>Fast at first, slowing into the end.</summary>
+    /// <summary>
+    /// Fast at first, slowing into the end.
+    /// </summary>
     public static float EaseOutCirc(float t)
     {
         return Mathf.Sqrt(1f - (t - 1f) * (t - 1f));
     }
 
-    /// <summary>Slow at first, speeding into the end.</summary>
+    /// <summary>
+    /// Slow at first, speeding into the end.
+    /// </summary>
     public static float EaseInCirc(float t)
     {
         return 1f - Mathf.Sqrt(1f - t * t);

@@ -18,7 +18,9 @@ public class UIHardnessPanel : MonoBehaviour
         }
     }
 
-    /// <summary>One step to the right (+1) or left (-1), stopping at the ends.</summary>
+    /// <summary>
+    /// One step to the right (+1) or left (-1), stopping at the ends.
+    /// </summary>
     public void Move(int step)
     {
         Select((eIslandHardness)Mathf.Clamp((int)Hardness + step, 0, Options.Length - 1));

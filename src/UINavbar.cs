@@ -7,7 +7,9 @@ public class UINavbar : MonoBehaviour
 {
     public dfLabel AcceptLabel;
 
-    /// <summary>Shows the Accept prompt, or hides it for null.</summary>
+    /// <summary>
+    /// Shows the Accept prompt, or hides it for null.
+    /// </summary>
     public void SetAccept(string text)
     {
         AcceptLabel.Text = text ?? "";

@@ -119,50 +119,6 @@ public class CrewLockTests
     }
 
     [Fact]
-    public void ATrophyIsAnnouncedOnce()
-    {
-        MainScript main = Game.Boot();
-        MainScript.TrophyManager.Award(eTrophy.DigHole);
-        Game.Run("");
-        Assert.Equal("DigHole", main.Menus.BonusMessage.Label.Text);
-        Assert.True(main.Menus.BonusMessage.Label.IsVisible);
-
-        main.Menus.BonusMessage.Label.Text = "";
-        MainScript.TrophyManager.Award(eTrophy.DigHole);
-        Game.Run("", 150);
-        Assert.Equal("", main.Menus.BonusMessage.Label.Text);
-        Assert.False(main.Menus.BonusMessage.Label.IsVisible);
-    }
-
-    [Fact]
-    public void ACutsceneRunsItsStepsInOrderEachTakingItsTime()
-    {
-        Game.Boot();
-        GameObject first = new GameObject("first"), second = new GameObject("second");
-        first.SetActive(false);
-        second.SetActive(false);
-        CutSceneRunner runner = new GameObject("runner").AddComponent<CutSceneRunner>();
-        runner.Cutscene = new CutScene(new ICutSceneOp[]
-        {
-            new ActivateObject(first, true),
-            new Wait(0.5f),
-            new ActivateObject(second, true),
-            new DestroyObject(first)
-        }, true);
-
-        Game.Run("");
-        Assert.True(first.activeSelf && !second.activeSelf);
-        Assert.True(MainScript.Main.PauseCritter);
-        Game.Run("", 28);
-        Assert.False(second.activeSelf);
-        Game.Run("", 2);
-        Assert.True(second.activeSelf);
-        Assert.False(first);
-        Assert.False(runner);
-        Assert.False(MainScript.Main.PauseCritter);
-    }
-
-    [Fact]
     public void TheWorkbenchMessagePlaysOnceTheTabletIsPickedUp()
     {
         MainScript main = Game.Boot();

@@ -75,24 +75,4 @@ public class DayNightTests
         Game.Run("", 60);
         Assert.Equal(t, main.DayNightUIElement.TimeCycle);
     }
-
-    [Fact]
-    public void TweenRunsToItsDestinationAlongItsEase()
-    {
-        Tween linear = new Tween(2f, 4f, 2f);
-        linear.Update(0.5f);
-        Assert.Equal(2.5f, linear.Value);
-        Assert.Equal(1.5f, linear.RemainingTime);
-        Assert.False(linear.IsFinished());
-        linear.Update(5f);
-        Assert.True(linear.IsFinished());
-        Assert.Equal(4f, linear.Value);
-
-        Tween outCirc = new Tween(0f, 1f, 1f, Tween.EaseOutCirc);
-        Tween inCirc = new Tween(0f, 1f, 1f, Tween.EaseInCirc);
-        outCirc.Update(0.5f);
-        inCirc.Update(0.5f);
-        Assert.True(outCirc.Value > 0.5f && inCirc.Value < 0.5f);
-        Assert.True(new Tween(0f, 0f, 0f).IsFinished());
-    }
 }

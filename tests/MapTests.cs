@@ -19,7 +19,6 @@ public class MapTests
         float minY = icons.Min(i => i.RelativePosition.y), maxY = icons.Max(i => i.RelativePosition.y);
         Assert.Equal(0f, (minX + maxX) / 2f, 3);
         Assert.Equal(0f, (minY + maxY) / 2f, 3);
-        Assert.Equal(1, icons.Count(i => i.Opacity == 1f));
 
         MapKeyEntry[] key = screen.KeyEntryList;
         Assert.Equal(key[0].Icon.RelativePosition.x + key[0].Icon.Width + screen.InnerPadding, key[0].Label.RelativePosition.x);

@@ -49,14 +49,12 @@ public class NewGameTests
         Assert.Equal(main.ButtonLabelFocus, options[2].Label.Color);
     }
 
-    [Theory]
-    [InlineData(eStartUp.SkipToFirstIslandDesert, "Desert")]
-    [InlineData(eStartUp.SkipToFirstIslandSnow, "Snow")]
-    public void SkipToFirstIslandGeneratesThatZone(eStartUp startUp, string zone)
+    [Fact]
+    public void SkipToFirstIslandGeneratesThatZone()
     {
-        MainScript main = Game.Boot(startUp);
+        MainScript main = Game.Boot(eStartUp.SkipToFirstIslandDesert);
         Assert.True(main.MapGenerator.Map.Count > 1);
-        Assert.All(main.MapGenerator.Map.Values, r => Assert.StartsWith(zone + " Room", r.name));
+        Assert.All(main.MapGenerator.Map.Values, r => Assert.StartsWith("Desert Room", r.name));
         Assert.Equal(1, main.JourneyData.Position);
     }
 

@@ -17,7 +17,9 @@ namespace CutSceneOps
             _pauseCritters = pauseCritters;
         }
 
-        /// <summary>Runs this frame's part; true once every step is done.</summary>
+        /// <summary>
+        /// Runs this frame's part; true once every step is done.
+        /// </summary>
         public bool Update(float dt)
         {
             while (_current < _ops.Length)

@@ -8,10 +8,11 @@ public class dfControl : MonoBehaviour
     public bool IsVisible = true;
     public float Opacity = 1f;
     public float Width;
-    public float Height;
     public Color Color = Color.white;
 
-    /// <summary>Position relative to the parent control.</summary>
+    /// <summary>
+    /// Position relative to the parent control.
+    /// </summary>
     public Vector3 RelativePosition
     {
         get { return transform.localPosition; }

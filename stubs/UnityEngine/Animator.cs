@@ -10,7 +10,9 @@ namespace UnityEngine
     {
         private int _state;
 
-        /// <summary>A stable hash of the name (FNV-1a).</summary>
+        /// <summary>
+        /// A stable hash of the name (FNV-1a).
+        /// </summary>
         public static int StringToHash(string name)
         {
             unchecked

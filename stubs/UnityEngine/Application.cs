@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return true; } }
 
-        public static bool isFocused { get { return true; } }
-
         public static void LoadLevel(int index)
         {
             EngineHost.RequestLoad();
@@ -23,13 +21,11 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width;
-        public int height;
     }
 
     public static class Screen
     {
-        public static Resolution currentResolution = new Resolution { width = 1920, height = 1080 };
+        public static Resolution currentResolution = new Resolution();
     }
 
     public static class Cursor

@@ -18,10 +18,14 @@ namespace UnityEngine
         private static bool _loading;
         private static bool _loadRequested;
 
-        /// <summary>The start's builder of the scene; LoadScene and Application.LoadLevel call it.</summary>
+        /// <summary>
+        /// The start's builder of the scene; LoadScene and Application.LoadLevel call it.
+        /// </summary>
         public static Action BuildScene;
 
-        /// <summary>A GameObject that is an asset, not part of the scene: its components never wake.</summary>
+        /// <summary>
+        /// A GameObject that is an asset, not part of the scene: its components never wake.
+        /// </summary>
         public static GameObject NewPrefab(string name)
         {
             GameObject go = new GameObject(name);
@@ -48,7 +52,9 @@ namespace UnityEngine
             foreach (GameObject go in SceneObjects()) { AwakeHierarchy(go); }
         }
 
-        /// <summary>One frame of dt seconds (before timeScale).</summary>
+        /// <summary>
+        /// One frame of dt seconds (before timeScale).
+        /// </summary>
         public static void Frame(float dt)
         {
             Time.unscaledDeltaTime = dt;
@@ -124,7 +130,9 @@ namespace UnityEngine
             return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b is MonoBehaviour;
         }
 
-        /// <summary>Calls the script's own method of that name, if it has one.</summary>
+        /// <summary>
+        /// Calls the script's own method of that name, if it has one.
+        /// </summary>
         private static void Send(Component c, string method, params object[] args)
         {
             if (!_messages.TryGetValue((c.GetType(), method), out MethodInfo m))

@@ -47,7 +47,9 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        /// <summary>The world-space box that holds the rotated, scaled collider.</summary>
+        /// <summary>
+        /// The world-space box that holds the rotated, scaled collider.
+        /// </summary>
         public override Bounds bounds
         {
             get
@@ -67,13 +69,14 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
         public float drag;
 
-        /// <summary>A force over one physics step of 0.02 seconds.</summary>
+        /// <summary>
+        /// A force over one physics step of 0.02 seconds.
+        /// </summary>
         public void AddForce(Vector3 force)
         {
-            velocity += force / mass * 0.02f;
+            velocity += force * 0.02f;
         }
     }
 
@@ -86,14 +89,14 @@ namespace UnityEngine
     {
         private static readonly string[] _names = new string[32];
 
-        public int value;
-
         static LayerMask()
         {
             _names[0] = "Default";
         }
 
-        /// <summary>The host's call: names a layer, as the project's settings do.</summary>
+        /// <summary>
+        /// The host's call: names a layer, as the project's settings do.
+        /// </summary>
         public static void DefineLayer(int layer, string name)
         {
             _names[layer] = name;

@@ -29,7 +29,9 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(half));
         }
 
-        /// <summary>Rotates about z, then x, then y, as the engine does.</summary>
+        /// <summary>
+        /// Rotates about z, then x, then y, as the engine does.
+        /// </summary>
         public static Quaternion Euler(Vector3 euler)
         {
             return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, Vector3.right) * AngleAxis(euler.z, Vector3.forward);

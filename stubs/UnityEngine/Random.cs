@@ -23,7 +23,9 @@ namespace UnityEngine
             get { return (float)_rng.NextDouble(); }
         }
 
-        /// <summary>The upper end is excluded; an empty range gives its lower end.</summary>
+        /// <summary>
+        /// The upper end is excluded; an empty range gives its lower end.
+        /// </summary>
         public static int Range(int min, int max)
         {
             return max <= min ? min : _rng.Next(min, max);

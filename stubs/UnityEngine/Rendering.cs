@@ -36,16 +36,9 @@ namespace UnityEngine
 
     public static class Shader
     {
-        private static readonly Dictionary<int, float> _globals = new Dictionary<int, float>();
-
         public static int PropertyToID(string name)
         {
             return Animator.StringToHash(name);
-        }
-
-        public static void SetGlobalFloat(int nameID, float value)
-        {
-            _globals[nameID] = value;
         }
     }
 
@@ -62,7 +55,9 @@ namespace UnityEngine
         public int sortingOrder;
         public string sortingLayerName = "Default";
 
-        /// <summary>The renderer's own copy of its material, made on first use.</summary>
+        /// <summary>
+        /// The renderer's own copy of its material, made on first use.
+        /// </summary>
         public Material material
         {
             get
@@ -124,7 +119,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>An orthographic camera, looking along its forward axis.</summary>
+    /// <summary>
+    /// An orthographic camera, looking along its forward axis.
+    /// </summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;

@@ -40,7 +40,9 @@ namespace UnityEngine
 
         public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 
-        /// <summary>Unsigned angle in degrees.</summary>
+        /// <summary>
+        /// Unsigned angle in degrees.
+        /// </summary>
         public static float Angle(Vector2 from, Vector2 to)
         {
             float d = Mathf.Sqrt(from.magnitude * from.magnitude * to.magnitude * to.magnitude);

@@ -34,7 +34,10 @@ public class AITracker : MonoBehaviour
 		// Only objects tagged "crew" get the extra sight, charm and mine entries.
 		_isCrew = ( gameObject.tag == "crew" );
 
-		Booleans = new Dictionary<int, bool>();
+		Booleans = new Dictionary<int, bool>()
+		{
+			{ AIHashes.HomeId,			false }
+		};
 
 		GameObjects = new Dictionary<int, GameObject>()
 		{
@@ -90,8 +93,6 @@ public class AITracker : MonoBehaviour
 	{
 		get
 		{
-			// HomeId is never added to Booleans here, so reading this before some other code sets
-			// it throws.
 			return Booleans[AIHashes.HomeId];
 		}
 		set

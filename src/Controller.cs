@@ -1024,6 +1024,7 @@ public class Controller {
         _vibrationBigMotor = 0;
         _vibrationSmallMotor = 0;
         _vibrationFalloffCounter = 0;
+        _vibrationFalloffDuration = 0;
         _vibrationDuration = 0;
     }
 

@@ -989,7 +989,7 @@ public class MainScript : MonoBehaviour
 
         Main.JourneyData.Position = 0;
         Main.JourneyData.Zone = zone;
-        Main.JourneyData.Position = 0;
+        Main.JourneyData.Position = stage;
         StateGenerate generate = new StateGenerate(this);
         States.Push(Main.PlayState);
         States.Push(generate);

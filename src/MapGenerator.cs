@@ -340,6 +340,7 @@ public class MapGenerator : MonoBehaviour
             if (!addedAroom && roomList.Count > 0)
             {
                 Debug.Log("Cannot build island that's not fully connected." + U.ListToString(roomList));
+                stateGenerate.GenerateStep = StateGenerate.eGenerateStep.FailedToGenerateHex;
                 yield break;
             }
             
@@ -1130,6 +1131,7 @@ public class MapGenerator : MonoBehaviour
     {
         List<Vector2> visitedNodes = new List<Vector2>();
         visitedNodes.Add(axialA);
+        visitedNodes.Add(axialB);
 
         // Vector2.zero is taken as the dock in both overloads.
         if (axialA == Vector2.zero) return true;
@@ -1142,8 +1144,7 @@ public class MapGenerator : MonoBehaviour
             // A neighbour is followed only when it is a mapped room with a link.
             if (nei != axialB && nei == Vector2.zero) return true;
 
-            // axialB is never entered from A. The recursive overload does not check axialB, so it
-            // can still be reached deeper in the search.
+            // axialB is never entered, here or deeper in the search, as it starts out visited.
             if (nei == axialB || !_generatorEngine.Map.ContainsKey(nei) || !_generatorEngine.ContainsLink(axialA,nei)) continue;
             
             if (IsPathToDock(nei, visitedNodes)) return true;

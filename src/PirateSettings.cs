@@ -65,6 +65,11 @@ public class PirateSettings : MonoBehaviour
         {
             Destroy(SkinnedMeshRenderer.material);
         }
+
+        if(SlamCylinder != null)
+        {
+            Destroy(SlamMesh.material);
+        }
     }
 
     internal void SlamOn(Vector3 pos, float r)

@@ -113,11 +113,11 @@ public class SchemeKeyboard
 			var deserializer = new YamlDotNet.Serialization.Deserializer();
 			var player = deserializer.Deserialize<ControllerSettingsInFile>(stringReader);
 
-			Debug.Log("Read in controller settings value is :" + player.alternate_xb1_scheme);
+			Debug.Log("Read in controller settings value is :" + player?.alternate_xb1_scheme);
 
-			// Only the text "true", in any case, enables the alternate mode. Any other value
-			// disables it. A file that lacks the key gives null, which throws on ToLowerInvariant.
-			Controller.XboxOneAltMode = (player.alternate_xb1_scheme.ToLowerInvariant() == "true");
+			// Only the text "true", in any case, enables the alternate mode. Any other value, or a
+			// file that lacks the key, disables it.
+			Controller.XboxOneAltMode = (player?.alternate_xb1_scheme?.ToLowerInvariant() == "true");
 
 		}
 		else

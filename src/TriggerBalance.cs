@@ -53,7 +53,7 @@ public class TriggerBalance : MonoBehaviour
             Vector3 arrowPoint = triggerEdgeCenter + gameObject.transform.forward * ARROW_LINE_LENGTH;
 
             Gizmos.DrawLine(triggerEdgeCenter, arrowPoint);
-            Vector3 arrowTarget = triggerEdgeCenter + gameObject.transform.forward * ARROW_LINE_LENGTH;
+            Vector3 arrowTarget = arrowPoint - gameObject.transform.forward * ARROW_LINE_WIDTH;
 
             Gizmos.DrawLine(arrowPoint, arrowTarget - gameObject.transform.right * ARROW_LINE_WIDTH);
             Gizmos.DrawLine(arrowPoint, arrowTarget - gameObject.transform.right * ARROW_LINE_WIDTH * -1f);

@@ -138,5 +138,13 @@ public class ControllerTests
         Assert.Contains("alternate_xb1_scheme: false", File.ReadAllText(Path.Combine(dir, "controller_settings.yaml")));
         Game.Boot(eStartUp.Full, keepFolder: true);
         Assert.False(Controller.XboxOneAltMode);
+
+        // A file that lacks the key, or holds nothing at all, leaves the mode off.
+        foreach (string text in new[] { "{}\n", "# nothing here\n" })
+        {
+            File.WriteAllText(Path.Combine(dir, "controller_settings.yaml"), text);
+            Game.Boot(eStartUp.Full, keepFolder: true);
+            Assert.False(Controller.XboxOneAltMode);
+        }
     }
 }

@@ -57,6 +57,7 @@ public class CrewTests
         Game.Press("Backspace");
         Assert.Equal("play", Game.Top);
         Assert.False(crew.GetComponent<AITracker>().Hired);
+        Assert.False(crew.GetComponent<AITracker>().Home);
         Assert.Empty(main.PlayerScript.Crew);
     }
 

@@ -102,6 +102,20 @@ public class GenerationTests
         }
         Assert.Equal(generator.Map[far].GetComponent<HexMetadata>(), generator.FindRoomForKey(far, between)[0]);
         Assert.DoesNotContain(generator.Map[between].GetComponent<HexMetadata>(), generator.FindRoomForKey(far, between));
+
+        // On a larger island, a loop from a room beside the dock room round two rooms further out
+        // and back: blocking that room leaves them no way to the dock.
+        main.JourneyData.Hardness = eIslandHardness.Hard;
+        main.Warp(eZone.Jungle);
+        Game.RunUntil("play");
+        Vector2[] near = MapGenerator.NeighourOffsets;
+        Vector2[] loop = (from b in near from x in generator.Map.Keys from a in generator.Map.Keys
+            where generator.Map.ContainsKey(b) && near.Contains(x - b) && near.Contains(a - b) && near.Contains(a - x)
+                && x != Vector2.zero && a != Vector2.zero && !near.Contains(x) && !near.Contains(a)
+            select new[] { Vector2.zero, b, x, a, b }).First();
+        generator.Links.Clear();
+        generator.Links.AddRange(loop.Skip(1).Select((room, i) => System.Tuple.Create(loop[i], room)));
+        Assert.False(generator.IsPathToDock(loop[3], loop[1]));
     }
 
     [Fact]

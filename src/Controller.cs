@@ -982,11 +982,11 @@ public class Controller {
             return;
         }
 
-        float gpoweragain = 0;
+        float falloffFraction = 0;
         if (_vibrationFalloffCounter > 0) {
-            // gpoweragain is the remaining falloff fraction, 1 down to 0. Example: a counter of
+            // falloffFraction is the remaining falloff fraction, 1 down to 0. Example: a counter of
             // 0.25 over a duration of 0.5 gives 0.5.
-            gpoweragain = _vibrationFalloffCounter / _vibrationFalloffDuration;
+            falloffFraction = _vibrationFalloffCounter / _vibrationFalloffDuration;
             _vibrationFalloffCounter -= Time.deltaTime;
         } else {
             SetVibrateToZero();

@@ -19,6 +19,6 @@ public class HexMetadata : MonoBehaviour
     /// </summary>
     public void ManualUpdate()
     {
-        // No job here needs a room's own work each frame.
+        // A room does no work of its own each frame.
     }
 }

@@ -398,7 +398,7 @@ public class MainScript : MonoBehaviour
         DayNight = new DayNightChanger();
         DayNightUIElement.Listener = DayNight;
 
-        GameObject huddlerObj = (GameObject)Instantiate(PrefabHuddler);
+        GameObject huddlerObj = Instantiate(PrefabHuddler);
         Huddle huddler = huddlerObj.GetComponent<Huddle>();
         huddlerObj.name = "huddler";
         PlayerScript.Huddler = huddler;
@@ -638,7 +638,7 @@ public class MainScript : MonoBehaviour
         Menus.ScreenCharacterSelect.BackingScenery.gameObject.SetActive(false);
         Menus.StartMenu.Backing.SetActive(false);
         JourneyData.Zone = zone;
-        JourneyData.Position = 14;
+        JourneyData.Position = JourneyData.BossPosition;
         _generate.Init(JourneyData.Current);
     }
 
@@ -898,16 +898,15 @@ public class MainScript : MonoBehaviour
 
         GameObject res = Pool.Resource(resource, position).gameObject;
         res.GetComponent<SimpleResource>().ResourceType = resource;
-        Rigidbody _bodyRes = res.GetComponent<Rigidbody>();
-        _bodyRes.AddForce(ejectDir * ejectForce);
+        Rigidbody body = res.GetComponent<Rigidbody>();
+        body.AddForce(ejectDir * ejectForce);
     }
 
 
     internal NavNode GetPlayerNode()
     {
         Vector3 pos = PlayerScript.gameObject.transform.position;
-        NavNode result = _navManager.FindNode(pos, asDestination: true);
-        return result;
+        return _navManager.FindNode(pos, asDestination: true);
     }
 
     public void Reset()

@@ -1120,8 +1120,7 @@ public class MapGenerator : MonoBehaviour
 
     internal GameObject BossPrefabForZone()
     {
-        var go = GetZoneData(_zone).PrefabMiniBoss;
-        return go;
+        return GetZoneData(_zone).PrefabMiniBoss;
     }
 
     /*
